@@ -39,6 +39,7 @@ public class StartSurfaceControl : MonoBehaviour {
         b_Setting.OnClick += Setting;
         b_Help.OnClick += OnHelp;
         b_Rate.OnClick += Rate;
+        b_Moregames.OnClick += MoreGame;
         b_Quit.OnClick += Quit;
     }
 
@@ -48,6 +49,7 @@ public class StartSurfaceControl : MonoBehaviour {
         b_Setting.OnClick -= Setting;
         b_Help.OnClick -= OnHelp;
         b_Rate.OnClick -= Rate;
+        b_Moregames.OnClick -= MoreGame;
         b_Quit.OnClick -= Quit;
     }
 

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test plays the example's scenes through its commands, with saved settings of its own, and
+// reads what they print.
+public abstract class Play
+{
+	protected StringWriter output = new StringWriter();
+
+	protected Play()
+	{
+		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		Console.SetOut(output);
+	}
+
+	protected static void Start(string scene, params string[] commands) { Start(scene, false, commands); }
+
+	protected static void Start(string scene, bool android, params string[] commands)
+	{
+		Host.Start(scene, android);
+		foreach (var command in commands) Host.Run(command);
+	}
+
+	protected static void Run(params string[] commands)
+	{
+		foreach (var command in commands) Host.Run(command);
+	}
+
+	protected static Transform Find(string name) { return GameObject.Find(name).transform; }
+}
