@@ -32,7 +32,6 @@ public class DisplayWidgetsControl : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PlayerPrefs.SetInt ("Display", -1);
 		if (PlayerPrefs.GetInt ( "Display" ,-1)  ==1 ) {
 			Destroy(this.gameObject);
 		} else {

@@ -47,7 +47,8 @@ public class StopCube : MonoBehaviour {
     void OnTriggerExit(Collider other)
     {
         if (other.attachedRigidbody.gameObject.name == "Car"
-        || other.attachedRigidbody.gameObject.name == "Carrier")
+        || other.attachedRigidbody.gameObject.name == "Carrier"
+        || other.attachedRigidbody.gameObject.name == "Truck")
         {
             time = 0.0f;
         }

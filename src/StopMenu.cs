@@ -49,12 +49,20 @@ public class StopMenu : MonoBehaviour {
 	void Start () {
         continueButton.OnClick += ContinueGame;
         retryButton.OnClick += OnReset;
+        stopButton.OnToggle += OnStopToggle;
         gameObject.transform.localScale = new Vector3(0, 0, 1);
         gameObject.active = false;
 	}
 
     void Update()
     {
+    }
+    void OnStopToggle(tk2dUIToggleButton toggle)
+    {
+        if (toggle.IsOn)
+            Hide();
+        else
+            Show();
     }
     void OnReset()
     {
