@@ -30,6 +30,7 @@ public static class Host
 	{
 		Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
 		Application.quit = false;
+		HouseAdServer.Start();
 		Engine.builder = name => { inside.Clear(); Scenes.Build(name); };
 		Engine.Load(scene);
 	}

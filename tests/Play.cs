@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using com.unity3d.player;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,8 @@ public abstract class Play
 	{
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Console.SetOut(output);
+		Device.rotation = 0;
+		Device.orientation = 1;
 	}
 
 	protected static void Start(string scene, params string[] commands) { Start(scene, false, commands); }
