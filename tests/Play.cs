@@ -25,7 +25,7 @@ public abstract class Play
 	protected static void Start(string scene, bool android, params string[] commands)
 	{
 		Host.Start(scene, android);
-		foreach (var command in commands) Host.Run(command);
+		Run(commands);
 	}
 
 	protected static void Run(params string[] commands)
