@@ -108,9 +108,11 @@ public static class Host
 	static void Click(string name)
 	{
 		var g = GameObject.Find(name);
-		if (g == null) Console.WriteLine("no active " + name);
-		else if (g.GetComponent<tk2dUIToggleButton>() != null) g.GetComponent<tk2dUIToggleButton>().IsOn ^= true;
-		else if (g.GetComponent<tk2dUIItem>() != null) g.GetComponent<tk2dUIItem>().SimulateClick();
+		if (g == null) { Console.WriteLine("no active " + name); return; }
+		var toggle = g.GetComponent<tk2dUIToggleButton>();
+		var item = g.GetComponent<tk2dUIItem>();
+		if (toggle != null) toggle.IsOn ^= true;
+		else if (item != null) item.SimulateClick();
 		else g.SendMessage("OnClick");
 	}
 

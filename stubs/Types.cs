@@ -91,7 +91,7 @@ namespace UnityEngine
 			return System.IO.File.Exists(File) ? System.IO.File.ReadAllLines(File).Select(l => l.Split('=')).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
 		}
 
-		static void Save(string key, float value)
+		public static void SetFloat(string key, float value)
 		{
 			var saved = Saved();
 			saved[key] = value.ToString(CultureInfo.InvariantCulture);
@@ -106,8 +106,7 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return (int)GetFloat(key, defaultValue); }
-		public static void SetFloat(string key, float value) { Save(key, value); }
-		public static void SetInt(string key, int value) { Save(key, value); }
+		public static void SetInt(string key, int value) { SetFloat(key, value); }
 	}
 
 	// An orthographic camera at the origin.
