@@ -9,6 +9,7 @@ public class ChooseLevelControl : MonoBehaviour {
 	public GameObject[] pages;
 	public GameObject pagesParent;
 	private int  currentPage = 0;
+	private int beginPage;
 	private Vector3 begin;
 	private Vector3 tempPos;
 	private bool isTouch = false;
@@ -49,6 +50,7 @@ public class ChooseLevelControl : MonoBehaviour {
 		{
 			this.begin = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			this.tempPos = this.pagesParent.transform.position;
+			this.beginPage = this.GetCurrentPage();
 			this.isTouch = true;
 			// Resetting the timer on each press lets a quick flick be told apart from a slow drag.
 			deltaTime = 0;
@@ -69,16 +71,16 @@ public class ChooseLevelControl : MonoBehaviour {
 		{
 			this.isTouch = false;
 			// A release within 0.3 seconds after moving more than 0.5 world units turns one page,
-			// and a rightward drag goes back. Any other release snaps to the current page with no
-			// tween.
+			// and a rightward drag goes back, unless the drag itself has already turned it. Any other
+			// release snaps to the current page with no tween.
 			if(deltaTime <= 0.3f)
 			{
 				float temp = Camera.main.ScreenToWorldPoint(Input.mousePosition).x- begin.x;
-				if(temp > 0.5f)
+				if(temp > 0.5f && this.currentPage == this.beginPage)
 				{
 					this.PrePage();
 				}
-				else if( temp < -0.5f)
+				else if( temp < -0.5f && this.currentPage == this.beginPage)
 				{
 					this.NextPage();
 				}

@@ -60,6 +60,8 @@ public class MenuTests : Play
 		Assert.Equal(-3, Find("pagesParent").position.x);
 		Assert.Equal(1, Find("dot1").GetComponent<tk2dSprite>().spriteId);
 		Assert.Equal(0, Find("dot0").GetComponent<tk2dSprite>().spriteId);
+		Start("ChooseLevel", "down 600", "move 200", "up 200", "wait 0.2");
+		Assert.Equal(-3, Find("pagesParent").position.x);
 	}
 
 	[Fact]
