@@ -87,7 +87,9 @@ public int GetDeviceDefaultOrientation()
 				mConfig = unityPlayer.Call<AndroidJavaObject>("getResources").Call<AndroidJavaObject>("getConfiguration");
 			}
 		}
-		int deviceRotation = mWindowManager.Call<AndroidJavaObject>("getDefaultDisplay").Call<int>("getRotation");
+		int deviceRotation;
+		using(AndroidJavaObject display = mWindowManager.Call<AndroidJavaObject>("getDefaultDisplay"))
+			deviceRotation = display.Call<int>("getRotation");
 		int configurationOrientation = mConfig.Get<int>("orientation");
  
 		if ( ( deviceRotation == ROTATION_0 || deviceRotation == ROTATION_180 ) && configurationOrientation == ORIENTATION_LANDSCAPE) {

@@ -41,12 +41,15 @@ public class houseadnew : MonoBehaviour
 		WWW www = new WWW("http://ads.gamepublisher.example/md.request.php?s="+bannerid+"&o=YOUR_DEVICE_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
 		string[] arr =www.text.Split(new string[]{"-vg-"}, System.StringSplitOptions.None);
+		www.Dispose();
+		if (arr.Length < 3) yield break;
 		bannerurl=arr[1].ToString();
 		www = new WWW(arr[2].ToString());
 
 		bannerimg=new Texture2D(300,250,TextureFormat.RGB24,false);
 		yield return www;
 		www.LoadImageIntoTexture(bannerimg);
+		www.Dispose();
 		print("start "+Screen.width);
 		float ratioscale=1f;
 	   

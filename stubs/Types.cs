@@ -160,7 +160,7 @@ namespace UnityEngine
 	}
 
 	// Fetches http(s) and file:// urls when made, so it is done by the coroutine's next frame.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public byte[] bytes = new byte[0];
 		public string error;
@@ -182,5 +182,6 @@ namespace UnityEngine
 
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public void LoadImageIntoTexture(Texture2D tex) { tex.data = bytes; }
+		public void Dispose() { bytes = new byte[0]; }
 	}
 }
