@@ -18,14 +18,14 @@ public class ChooseLevelControl : MonoBehaviour {
 	private float deltaTime = 0.05f;
 	private int interval = 100;
 	void OnEnable() {
-		this.b_Goback.OnClick += this.StartSuiface;
+		this.b_Goback.OnClick += this.StartSurface;
 	}
 	
 	void OnDisable() {
-		this.b_Goback.OnClick -= this.StartSuiface;
+		this.b_Goback.OnClick -= this.StartSurface;
 	}
 	
-	private void StartSuiface ()
+	private void StartSurface ()
 	{
 		Application.LoadLevel("StartSurface");
 	}

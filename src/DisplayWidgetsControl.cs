@@ -13,7 +13,7 @@ public class DisplayWidgetsControl : MonoBehaviour {
 	void OnEnable() {
 	
 		this.buttons[0].OnClick += this.OnClickWheel;
-		this.buttons[1].OnClick += this.OnClickAccelerograph;
+		this.buttons[1].OnClick += this.OnClickAccelerator;
 		this.buttons[2].OnClick += this.OnClickBrake;
 		this.buttons[3].OnClick += this.OnClickShiftKnob;
 		this.buttons[4].OnClick += this.OnClickCameraView;
@@ -23,7 +23,7 @@ public class DisplayWidgetsControl : MonoBehaviour {
 	void OnDisable() {
 
 		this.buttons[0].OnClick -= this.OnClickWheel;
-		this.buttons[1].OnClick -= this.OnClickAccelerograph;
+		this.buttons[1].OnClick -= this.OnClickAccelerator;
 		this.buttons[2].OnClick -= this.OnClickBrake;
 		this.buttons[3].OnClick -= this.OnClickShiftKnob;
 		this.buttons[4].OnClick -= this.OnClickCameraView;
@@ -60,7 +60,7 @@ public class DisplayWidgetsControl : MonoBehaviour {
 		iTween.ScaleTo(this.widgets[1], new Vector3(1, 1, 1), time);
 	}
 	
-	private void OnClickAccelerograph()
+	private void OnClickAccelerator()
 	{
 		this.widgets[1].transform.localScale = new Vector3(0,0,0);
 		iTween.ScaleTo(this.widgets[2], new Vector3(1, 1, 1), time);

@@ -11,7 +11,7 @@ public class GameData {
 	public static bool isOnBgm = true;
 	public static float bgmValue = 1;
 	public static bool isPC = true;
-	public static bool isEnglisgVersion;
+	public static bool isEnglishVersion;
 	public static int currentLevel = 1;
 	public static bool isStop;
 

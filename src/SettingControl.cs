@@ -23,7 +23,7 @@ public class SettingControl : MonoBehaviour {
 
     private void OnEnable()
     {
-        b_Goback.OnClick += StartSuiface;
+        b_Goback.OnClick += StartSurface;
 
         soundOn.OnClick += SetSoundStateOn;
         soundOff.OnClick += SetSoundStateOff;
@@ -34,7 +34,7 @@ public class SettingControl : MonoBehaviour {
     }
     private void OnDisable()
     {
-        b_Goback.OnClick -= StartSuiface;
+        b_Goback.OnClick -= StartSurface;
 
         soundOn.OnClick -= SetSoundStateOn;
         soundOff.OnClick -= SetSoundStateOff;
@@ -171,7 +171,7 @@ public class SettingControl : MonoBehaviour {
             PlayerPrefs.SetFloat("SoundValue", GameData.soundValue);
     }
 
-    void StartSuiface()
+    void StartSurface()
     {
         Application.LoadLevel("StartSurface");
     }

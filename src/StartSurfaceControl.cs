@@ -112,11 +112,11 @@ public class StartSurfaceControl : MonoBehaviour {
 
         if (Application.systemLanguage == SystemLanguage.English)
         {
-            GameData.isEnglisgVersion = true;
+            GameData.isEnglishVersion = true;
         }
         else
         {
-            GameData.isEnglisgVersion = true;
+            GameData.isEnglishVersion = true;
         }
 
         float soundValue = PlayerPrefs.GetFloat("SoundValue", 2);

@@ -11,12 +11,12 @@ public class StopMenu : MonoBehaviour {
 
     private void OnEnable()
     {
-        backButton.OnClick += LoadStartSuiface;
+        backButton.OnClick += LoadStartSurface;
         chooseButton.OnClick += LoadChooseLevel;
     }
     private void OnDisable()
     {
-        backButton.OnClick -= LoadStartSuiface;
+        backButton.OnClick -= LoadStartSurface;
         chooseButton.OnClick -= LoadChooseLevel;
     }
 
@@ -31,7 +31,7 @@ public class StopMenu : MonoBehaviour {
 
     }
 
-    void LoadStartSuiface()
+    void LoadStartSurface()
     {
         Application.LoadLevel("StartSurface");
 
