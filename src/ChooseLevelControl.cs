@@ -11,11 +11,11 @@ public class ChooseLevelControl : MonoBehaviour {
 	private int  currentPage = 0;
 	private int beginPage;
 	private Vector3 begin;
-	private Vector3 tempPos;
+	private Vector3 beginPagesPosition;
 	private bool isTouch = false;
 	public tk2dUIItem b_Goback;
 	public GameObject loadingPlayerPrefs;
-	private float deltaTime = 0.05f;
+	private float touchTime = 0.05f;
 	private int interval = 100;
 	void OnEnable() {
 		this.b_Goback.OnClick += this.StartSurface;
@@ -49,22 +49,22 @@ public class ChooseLevelControl : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0))
 		{
 			this.begin = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			this.tempPos = this.pagesParent.transform.position;
+			this.beginPagesPosition = this.pagesParent.transform.position;
 			this.beginPage = this.GetCurrentPage();
 			this.isTouch = true;
 			// Resetting the timer on each press lets a quick flick be told apart from a slow drag.
-			deltaTime = 0;
+			touchTime = 0;
 		}
 		
 		if (this.isTouch)
 		{
 			// The pages follow the finger horizontally only, with y and z held at 0.
-			this.pagesParent.transform.position = new Vector3(this.tempPos.x + (Camera.main.ScreenToWorldPoint(Input.mousePosition).x - this.begin.x) , 0, 0);	
+			this.pagesParent.transform.position = new Vector3(this.beginPagesPosition.x + (Camera.main.ScreenToWorldPoint(Input.mousePosition).x - this.begin.x) , 0, 0);	
 			this.dots[this.currentPage].spriteId = this.dots[this.currentPage].GetSpriteIdByName("DarkDot");
 			// While dragging, the page nearest world x = 0 becomes current.
 			this.currentPage = this.GetCurrentPage();
 			this.dots[this.currentPage].spriteId = this.dots[this.currentPage].GetSpriteIdByName("LightDot");
-			deltaTime += Time.deltaTime;			
+			touchTime += Time.deltaTime;			
 		}
 		
 		if (Input.GetMouseButtonUp(0))
@@ -73,14 +73,14 @@ public class ChooseLevelControl : MonoBehaviour {
 			// A release within 0.3 seconds after moving more than 0.5 world units turns one page,
 			// and a rightward drag goes back, unless the drag itself has already turned it. Any other
 			// release snaps to the current page with no tween.
-			if(deltaTime <= 0.3f)
+			if(touchTime <= 0.3f)
 			{
-				float temp = Camera.main.ScreenToWorldPoint(Input.mousePosition).x- begin.x;
-				if(temp > 0.5f && this.currentPage == this.beginPage)
+				float dragDistance = Camera.main.ScreenToWorldPoint(Input.mousePosition).x- begin.x;
+				if(dragDistance > 0.5f && this.currentPage == this.beginPage)
 				{
 					this.PrePage();
 				}
-				else if( temp < -0.5f && this.currentPage == this.beginPage)
+				else if( dragDistance < -0.5f && this.currentPage == this.beginPage)
 				{
 					this.NextPage();
 				}
@@ -138,18 +138,18 @@ public class ChooseLevelControl : MonoBehaviour {
 	{
 		// Ties keep the lower index because the comparison is strict. This needs at least one
 		// page.
-		float temp = Mathf.Abs(this.pages[0].transform.position.x);
-		int currentPage = 0;
+		float nearestDistance = Mathf.Abs(this.pages[0].transform.position.x);
+		int nearestPage = 0;
 		for(int i = 1; i < this.pages.Length; i ++)
 		{
-			if (temp > Mathf.Abs(this.pages[i].transform.position.x) )
+			if (nearestDistance > Mathf.Abs(this.pages[i].transform.position.x) )
 			{
-				currentPage = i;
-				temp = Mathf.Abs(this.pages[i].transform.position.x);
+				nearestPage = i;
+				nearestDistance = Mathf.Abs(this.pages[i].transform.position.x);
 			}
 		}
 		
-		return currentPage;
+		return nearestPage;
 	}
 	
 	void OnGUI(){

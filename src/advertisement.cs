@@ -55,7 +55,7 @@ public class advertisement : MonoBehaviour {
 		if( loadtype == 0 ){
 			// On portrait devices the banner is removed 8 seconds after the coroutine starts.
 			if ( GetDeviceDefaultOrientation() == 0 ){
-				StartCoroutine(MyLoadLevel(8f));
+				StartCoroutine(DestroyBannerAfter(8f));
 			}
 		}
 	}
@@ -66,7 +66,7 @@ public class advertisement : MonoBehaviour {
 		AdmobAd.Instance().LoadInterstitialAd();
   	}
 	
-	IEnumerator MyLoadLevel(float delay) {
+	IEnumerator DestroyBannerAfter(float delay) {
     	yield return new WaitForSeconds(delay);
 		AdmobAd.Instance().DestroyBannerAd();
   	}
