@@ -12,7 +12,7 @@ public class JSON : MonoBehaviour {
 	IEnumerator Start () {
 		level = GameData.currentLevel;
 		// Level 3 gives the scene and file name "Level3".
-		mLevelName = "Level" + level.ToString() + string.Empty;
+		mLevelName = "Level" + level.ToString();
 		yield return new WaitForSeconds(2);
 		Application.LoadLevel(mLevelName);
 	}

@@ -11,7 +11,7 @@ public class SettingControl : MonoBehaviour {
     public tk2dUIItem    BgmOff;
     public tk2dSprite   bgmPointer;
 
-    UnityEngine.Vector2 begin;
+    Vector2 begin;
 	void Start () {
         SetPointer(true);
         SetPointer(false);
@@ -47,7 +47,7 @@ public class SettingControl : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            if ((Input.GetKeyUp(KeyCode.Escape)))
+            if (Input.GetKeyUp(KeyCode.Escape))
             {
                 Application.LoadLevel("StartSurface");
             }

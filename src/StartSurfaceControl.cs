@@ -24,7 +24,7 @@ public class StartSurfaceControl : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            if ((Input.GetKeyUp(KeyCode.Escape)))
+            if (Input.GetKeyUp(KeyCode.Escape))
             {
                 Application.Quit();
             }
@@ -72,7 +72,6 @@ public class StartSurfaceControl : MonoBehaviour {
     {
         yield return new WaitForSeconds(sec);
         Application.LoadLevel("ChooseLevel");
-        yield break;
     }
 
     void MoreGame()
@@ -152,7 +151,6 @@ public class StartSurfaceControl : MonoBehaviour {
         b_Moregames.GetComponent<StartSurfaceButtonControl>().OpenBox(m_time * 2.5f);
 
         yield return new WaitForSeconds(0f);
-        yield break;
     }
     #endregion
 }

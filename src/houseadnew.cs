@@ -26,7 +26,7 @@ public class houseadnew : MonoBehaviour
 	
 	void Start ()
 	{
-		transform.parent.transform.parent.transform.parent.transform.parent.name="housead";
+		transform.parent.parent.parent.parent.name="housead";
 		StartCoroutine(loadbanner());
 	}
 	void OnClick()
@@ -43,20 +43,17 @@ public class houseadnew : MonoBehaviour
 		string[] arr =www.text.Split(new string[]{"-vg-"}, System.StringSplitOptions.None);
 		www.Dispose();
 		if (arr.Length < 3) yield break;
-		bannerurl=arr[1].ToString();
-		www = new WWW(arr[2].ToString());
+		bannerurl=arr[1];
+		www = new WWW(arr[2]);
 
 		bannerimg=new Texture2D(300,250,TextureFormat.RGB24,false);
 		yield return www;
 		www.LoadImageIntoTexture(bannerimg);
 		www.Dispose();
 		print("start "+Screen.width);
-		float ratioscale=1f;
 	   
 		newObjectWidth= bwidth;
 		newObjectHeight = bheight;
-
-		Vector3 scale=new Vector3(Screen.width / 800,Screen.height / 600,1);
 
 		loadedinfo=true;
 		print("loadbanner");

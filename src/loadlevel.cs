@@ -5,7 +5,7 @@ public class loadlevel : MonoBehaviour
 {
     private void Start()
     {
-        base.StartCoroutine(this.nextlevel());
+        StartCoroutine(this.nextlevel());
     }
 
     private void Update()
@@ -17,6 +17,5 @@ public class loadlevel : MonoBehaviour
         // Counts scaled time, so a zero Time.timeScale stalls the scene switch.
         yield return new WaitForSeconds(3f);
         Application.LoadLevel("LoadLevelScene");
-        yield break;
     }
 }
