@@ -34,9 +34,8 @@ public class advertisement : MonoBehaviour {
 			AdmobAd.Instance().DestroyBannerAd();
 		}else
 		if( loadtype == 1 ){
-			// GetDeviceDefaultOrientation returns only LANDSCAPE (2) or PORTRAIT (0), so landscape
-			// devices get a SmartBanner and portrait devices a standard Banner.
-			if( GetDeviceDefaultOrientation() > 0 ){
+			// Landscape devices get a SmartBanner and portrait devices a standard Banner.
+			if( GetDeviceDefaultOrientation() == LANDSCAPE ){
 				AdmobAd.Instance().LoadBannerAd(AdmobAd.BannerAdType.SmartBanner,  AdmobAd.AdLayout.Bottom, false);
 			}else{
 				AdmobAd.Instance().LoadBannerAd(AdmobAd.BannerAdType.Banner,  AdmobAd.AdLayout.Bottom, false);
@@ -54,7 +53,7 @@ public class advertisement : MonoBehaviour {
 	void Update(){
 		if( loadtype == 0 ){
 			// On portrait devices the banner is removed 8 seconds after the coroutine starts.
-			if ( GetDeviceDefaultOrientation() == 0 ){
+			if ( GetDeviceDefaultOrientation() == PORTRAIT ){
 				StartCoroutine(DestroyBannerAfter(8f));
 			}
 		}
