@@ -73,14 +73,14 @@ public class ChooseLevelControl : MonoBehaviour {
 			// A release within 0.3 seconds after moving more than 0.5 world units turns one page,
 			// and a rightward drag goes back, unless the drag itself has already turned it. Any other
 			// release snaps to the current page with no tween.
-			if(touchTime <= 0.3f)
+			if(touchTime <= 0.3f && this.currentPage == this.beginPage)
 			{
 				float dragDistance = Camera.main.ScreenToWorldPoint(Input.mousePosition).x- begin.x;
-				if(dragDistance > 0.5f && this.currentPage == this.beginPage)
+				if(dragDistance > 0.5f)
 				{
 					this.PrePage();
 				}
-				else if( dragDistance < -0.5f && this.currentPage == this.beginPage)
+				else if( dragDistance < -0.5f)
 				{
 					this.NextPage();
 				}
